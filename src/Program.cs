@@ -59,7 +59,7 @@ static class Program
 
         object oFilePath = caminhoDoArquivo;
        
-        oExcel = Activator.CreateInstance(Type.GetTypeFromProgID("Excel.Application"));
+        oExcel = Activator.CreateInstance(TipoDoExcel());
         // AutomationSecurity 1 lets the workbook's macros run when opened by automation; it must
         // be set before Open, or the workbook's own security setting applies.
         oExcel.GetType().InvokeMember("AutomationSecurity", BindingFlags.SetProperty, null, oExcel, new object[] { 1 }, ci);
@@ -72,11 +72,24 @@ static class Program
         oBook = oBooks.GetType().InvokeMember("Open", BindingFlags.InvokeMethod, null, oBooks, new object[] { /*0FileName*/oFilePath, /*1Update Links*/ oMissing, /*2ReadOnly*/ false}, ci);
     }
 
+    private static Type TipoDoExcel()
+    {
+        //O Mono não tem ativação COM: usa a classe Excel.Application do Excel.dll ao lado do programa, se houver
+        try
+        {
+            return Type.GetTypeFromProgID("Excel.Application");
+        }
+        catch (NotImplementedException)
+        {
+            return Type.GetType("Excel.Application, Excel");
+        }
+    }
+
     public static bool ExcelEstaInstalado()
     {
         // A null type means the ProgID is not registered, taken here as the spreadsheet
         // application not being installed; no instance is created by this check.
-        Type tipo = Type.GetTypeFromProgID("Excel.Application");
+        Type tipo = TipoDoExcel();
 
         if (tipo == null)
         {
